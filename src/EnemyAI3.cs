@@ -51,6 +51,8 @@ public class EnemyAI3 : MonoBehaviour {
 		// Keeps the configured speed so Update can restore it after localSpeed is zeroed in attack
 		// range.
 		tempspeed = localSpeed;
+		// Static fields keep their values across scene loads, so this one is reset here.
+		isAttackAnimationStart = false;
 		model.GetComponent<Animation> () [moveAnim.name].wrapMode = WrapMode.Loop;
 		model.GetComponent<Animation> () [attackAnim.name].wrapMode = WrapMode.Once;
 		model.GetComponent<Animation> () [idleAnim.name].wrapMode = WrapMode.Once;

@@ -276,6 +276,12 @@ public GameObject attack_Sound;
 		muzzleFlash.gameObject.SetActive (false);
 	}
 
+	// Takes the hit enemy out of play once its hit animation has run.
+	void ScriptOn()
+	{
+		Destroy (hitObject.transform.root.gameObject);
+	}
+
 
 	/// <summary>
 	/// Only spends a round, never below zero and not during reload; the hit itself is handled in

@@ -121,6 +121,7 @@ public class SimpleGUI : MonoBehaviour {
         IsPause = false;
         isGameOver = false;
         isLevelClear = false;
+        MAX_HEALTH = INITIAL_HEALTH;
 
 
         // Timescale is restored here because a menu may have left it at 0 before the reload.

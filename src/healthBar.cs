@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the static health value that contact damage lowers and draws the same health bar as
-/// SimpleGUI. It only draws while no menu is open.
+/// Lowers SimpleGUI's static health on contact and draws the same health bar as SimpleGUI. It
+/// only draws while no menu is open.
 /// </summary>
 public class healthBar : MonoBehaviour {
 
@@ -31,7 +31,7 @@ public class healthBar : MonoBehaviour {
     void Start() {
         clockFGMaxWidth = clockFG.width;
         // The static health resets here because static values outlive scene reloads.
-        MAX_HEALTH = 500;
+        SimpleGUI.MAX_HEALTH = 500;
         currentHealth = 102;
         btnHealthWidth = (int)(Screen.height * 0.332f);
 
@@ -48,13 +48,13 @@ public class healthBar : MonoBehaviour {
     }
     void OnGUI() {
         if (!SimpleGUI.IsPause && !SimpleGUI.isGameOver && !SimpleGUI.isLevelClear) {
-            if (MAX_HEALTH == INITIAL_HEALTH)
-                newBarWidth = (MAX_HEALTH) / (500) * btnHealthWidth / 1.23f;
+            if (SimpleGUI.MAX_HEALTH == INITIAL_HEALTH)
+                newBarWidth = (SimpleGUI.MAX_HEALTH) / (500) * btnHealthWidth / 1.23f;
             else {
-                currentHealth = MAX_HEALTH;
+                currentHealth = SimpleGUI.MAX_HEALTH;
                 newBarWidth = (currentHealth) / 500 * btnHealthWidth / 1.23f; //Use the px width for this bar
             }
-            if (MAX_HEALTH > 0) //if player is alive
+            if (SimpleGUI.MAX_HEALTH > 0) //if player is alive
             {
                 //draw healthbar with newBarWidth
                 GUI.DrawTexture(new Rect(Screen.width * 0.037f, Screen.height * 0.07f, newBarWidth, //newbarwidth
@@ -70,18 +70,18 @@ public class healthBar : MonoBehaviour {
         if (other.GetComponent<Collider>().tag == "Player") {
             // Each contact tagged Player, hand or hit_head costs 10 health, and a fireball costs
             // 30. A collider carrying one of these tags counts once for each entry.
-            MAX_HEALTH = MAX_HEALTH - 10;
+            SimpleGUI.MAX_HEALTH = SimpleGUI.MAX_HEALTH - 10;
         }
         if (other.gameObject.tag == "hand") {
-            MAX_HEALTH = MAX_HEALTH - 10;
+            SimpleGUI.MAX_HEALTH = SimpleGUI.MAX_HEALTH - 10;
         }
 
         if (other.gameObject.tag == "hit_head") {
-            MAX_HEALTH = MAX_HEALTH - 10;
+            SimpleGUI.MAX_HEALTH = SimpleGUI.MAX_HEALTH - 10;
         }
 
         if (other.gameObject.tag == "Fireball") {
-            MAX_HEALTH = MAX_HEALTH - 30;
+            SimpleGUI.MAX_HEALTH = SimpleGUI.MAX_HEALTH - 30;
             if (Application.loadedLevelName == "Level01") {
                 // In Level01 the hit sound is played 0.4 s late, while the other levels play it at
                 // once.
