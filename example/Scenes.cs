@@ -100,10 +100,10 @@ public static class Scenes
         gui.level4 = roots[3];
     }
 
-    // A soldier starts 40 away on the line and runs to its point 20 away.
+    // A soldier starts 100 away on the line and runs to its point 20 away.
     static GameObject Soldier<T>(Transform level, Vector3 p, Vector3 f) where T : MonoBehaviour, new()
     {
-        GameObject s = Enemy("Soldier", p + f * 40, f);
+        GameObject s = Enemy("Soldier", p + f * 100, f);
         s.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
         Animation a = s.GetComponent<Animation>();
         dynamic ai = s.AddComponent<T>();
@@ -121,7 +121,7 @@ public static class Scenes
     // An alien runs at the player; its hand reaches him when it stops.
     static GameObject Alien(string name, Vector3 p, Vector3 f, Transform player, Transform wall)
     {
-        GameObject e = Enemy(name, p + f * 60, f);
+        GameObject e = Enemy(name, p + f * 150, f);
         if (name == "Alien_Generic2") e.AddComponent<CapsuleCollider>();
         else e.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
         Block("Hand", e.transform, e.transform.position + e.transform.rotation * new Vector3(0, -0.5f, 0.6f), -f, new Vector3(0.4f, 0.4f, 0.4f), "hand");

@@ -46,7 +46,7 @@ public class LevelTests : Play
     public void Shooting_SpendsARound_TheHitEnemyDiesAndLeavesPlay()
     {
         Level();
-        Run("wait 1.5", Fire);
+        Run("wait 8", Fire);
         Assert.True(Drawn("\"29\""));
         Assert.Equal(1, Reports("AudioSource.PlayClipAtPoint: FireSound"));
         Assert.NotNull(Find("MuzzleFlash"));
@@ -59,6 +59,17 @@ public class LevelTests : Play
         Run("wait 0.2");
         Assert.Null(Find("Soldier"));
         Assert.Single(GameObject.FindGameObjectsWithTag("Enemy"));
+    }
+
+    [Fact]
+    public void LeftControl_FiresOnlyOnTheEditorPlatform()
+    {
+        Level();
+        Run("key LeftControl");
+        Assert.True(Drawn("\"30\""));
+        Run("platform WindowsEditor", "key LeftControl");
+        Assert.True(Drawn("\"29\""));
+        Assert.NotNull(Find("BulletHitRocks(Clone)"));
     }
 
     [Fact]
@@ -76,7 +87,7 @@ public class LevelTests : Play
 
         SimpleGUI.level2clear = true;
         Load(2);
-        Run("wait 3", Fire);
+        Run("wait 9", Fire);
         Assert.True(Playing("Alien_Generic3", "Hit Right"));
         Run("wait 0.7");
         Assert.Null(Find("Alien_Generic3"));
@@ -92,7 +103,6 @@ public class LevelTests : Play
     public void Reload_OnlyAtNoAmmo_SwapsPacksAndRefills()
     {
         Level();
-        Find("Player1").transform.eulerAngles = new Vector3(0, 274.5f, 0);
         Run("click 1150 400", "wait 0");
         Assert.False(Playing("FPS_m16_01", "M16_reload"));
         Run("touch 1150 80 7");
@@ -115,7 +125,7 @@ public class LevelTests : Play
     public void Soldier_RunsToItsPoint_FiresEveryHalfSecond()
     {
         Level();
-        Run(Fire, "wait 4", Fire, "wait 1");
+        Run("wait 10.5", Fire, "wait 1");
         Assert.Null(Find("Alien"));
         Assert.True(Vector3.Distance(Find("Soldier").transform.position, Find("SoldierPoint").transform.position) <= 5);
         Assert.True(Playing("Soldier", "Shoot"));
@@ -151,15 +161,16 @@ public class LevelTests : Play
     public void Aliens_ChaseThePlayerAndAttack_AlienGeneric2CrawlsUpFirst()
     {
         Level();
-        Run("wait 3");
-        Assert.True(Playing("Alien", "Run") || Vector3.Distance(Find("Alien").transform.position, Find("Player1").transform.position) > 1);
-        Run("wait 1");
+        Run("wait 9");
+        Assert.True(Vector3.Distance(Find("Alien").transform.position, Find("Player1").transform.position) > 1);
+        Assert.False(Playing("Alien", "Attack"));
+        Run("wait 1.5");
         Assert.True(Vector3.Distance(Find("Alien").transform.position, Find("Player1").transform.position) <= 1);
         Assert.True(Playing("Alien", "Attack"));
 
         SimpleGUI.level1clear = true;
         Load(2);
-        Run("wait 4.2");
+        Run("wait 10.5");
         Assert.True(Playing("Alien_Generic2", "UpFromCrawl"));
         Assert.Equal(0.5f, Find("Alien_Generic2").GetComponent<CapsuleCollider>().height);
         Run("wait 1.5");
@@ -171,7 +182,8 @@ public class LevelTests : Play
     {
         Level();
         float before = Health;
-        for (; before - Health != 30; Engine.Frame()) before = Health;
+        for (int frame = 0; frame < 1200 && before - Health != 30; frame++, Engine.Frame()) before = Health;
+        Assert.Equal(30f, before - Health);
         Run("wait 0.35");
         Assert.Equal(0, Reports("AudioSource.PlayClipAtPoint: effecthitSound"));
         Run("wait 0.1");
@@ -205,7 +217,7 @@ public class LevelTests : Play
     public void HealthBar_DrawsTheHealthThatContactLowers()
     {
         Level();
-        Run("wait 4");
+        Run("wait 11");
         Assert.True(Health <= 490);
         Rect bar = new Rect(Screen.width * 0.037f, Screen.height * 0.07f, Health / 500 * 239 / 1.23f, -18);
         Assert.True(Drawn(bar + " clockFG"));
@@ -242,7 +254,7 @@ public class LevelTests : Play
     public void GameOver_BelowZero_RestartGivesFullHealthAndSoldiersFireAgain()
     {
         Level();
-        Run(Fire, "wait 4", Fire, "wait 1");
+        Run("wait 10.5", Fire, "wait 1");
         SimpleGUI.MAX_HEALTH = 1;
         Run("wait 1");
         Assert.True(SimpleGUI.isGameOver);
@@ -255,7 +267,7 @@ public class LevelTests : Play
         Assert.Equal(500f, Health);
         Assert.False(SimpleGUI.isGameOver);
         Assert.False(Drawn("MFTex"));
-        Run(Fire, "wait 4", Fire, "wait 2");
+        Run("wait 10.5", Fire, "wait 2");
         Assert.True(Health < 490);
 
         SimpleGUI.MAX_HEALTH = -1;

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public class Texture : Object
     {
-        public int width = 64, height = 64;
+        public int width = 64;
     }
 
     public enum TextAnchor { UpperLeft = 0, MiddleCenter = 4 }
@@ -58,7 +58,7 @@ namespace UnityEngine
 
     public enum KeyCode { None = 0, Escape = 27, LeftControl = 306, Mouse0 = 323 }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
 
     // Touch and Input coordinates start bottom-left.
     public struct Touch

@@ -38,7 +38,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
@@ -65,7 +65,6 @@ namespace UnityEngine
         }
 
         public GameObject gameObject { get { return this; } }
-        public bool activeSelf { get { return active; } }
 
         public bool activeInHierarchy
         {
@@ -118,7 +117,7 @@ namespace UnityEngine
     {
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
-        public Vector3 localPosition;
+        Vector3 localPosition;
         Quaternion localRotation = Quaternion.identity;
 
         // Setting the parent keeps the world place and rotation.

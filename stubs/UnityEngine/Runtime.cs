@@ -48,7 +48,7 @@ namespace UnityEngine
         public static void Save() { File.WriteAllLines(path, Values.Select(p => p.Key + "\t" + p.Value)); }
     }
 
-    public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+    public enum RuntimePlatform { WindowsEditor = 7, Android = 11 }
 
     public static class Application
     {
@@ -77,7 +77,7 @@ namespace UnityEngine
         public static void OpenURL(string url) { Debug.Report("Application.OpenURL: " + url); }
     }
 
-    public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0 }
+    public enum AndroidActivityIndicatorStyle { Large = 0 }
 
     public static class Handheld
     {
