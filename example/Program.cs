@@ -48,7 +48,7 @@ public static class Program
             case "key":
                 KeyCode key = Enum.Parse<KeyCode>(w[1]);
                 Input.held.Add(key);
-                Frames(Math.Max(Number(w, 2), 1 / 60f));
+                Frames(Number(w, 2));
                 Input.held.Remove(key);
                 Frames(0);
                 break;

@@ -98,8 +98,9 @@ namespace UnityEngine
         // Calls the named method on every script of this object, as a UI button does.
         public void SendMessage(string methodName)
         {
-            if (!components.OfType<MonoBehaviour>().Select(b => b.Send(methodName)).ToList().Contains(true))
-                Debug.Log("SendMessage " + methodName + " has no receiver!");
+            bool received = false;
+            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) received |= b.Send(methodName);
+            if (!received) Debug.Log("SendMessage " + methodName + " has no receiver!");
         }
 
         public static GameObject Find(string name)
