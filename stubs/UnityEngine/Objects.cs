@@ -255,11 +255,7 @@ namespace UnityEngine
         {
             foreach (GameObject g in objects.ToList())
                 foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())
-                    if (b.enabled && g.activeInHierarchy)
-                    {
-                        if (!b.awoken) Wake(g);
-                        yield return b;
-                    }
+                    if (b.enabled && g.activeInHierarchy) yield return b;
         }
 
         // Awake for the scripts of an object that is now active in the hierarchy, and its children.
