@@ -91,13 +91,15 @@ public static class Program
 
     static void Print()
     {
-        Console.WriteLine("scene " + Application.loadedLevel + " " + Application.loadedLevelName + ", time " + Time.time.ToString("0.00", CultureInfo.InvariantCulture));
+        Console.WriteLine("scene " + Application.loadedLevel + " " + Application.loadedLevelName + ", time " + Time.time.ToString("0.00", CultureInfo.InvariantCulture)
+            + ", sound volume " + AudioListener.volume.ToString(CultureInfo.InvariantCulture) + (AudioListener.pause ? ", paused" : ""));
         foreach (string d in GUI.drawn) Console.WriteLine("  gui " + d);
         foreach (GameObject g in Engine.objects.Where(g => g.activeInHierarchy))
         {
             Animation a = g.GetComponent<Animation>();
             string clips = a == null ? "" : string.Join(" ", a.Cast<AnimationState>().Where(s => a.IsPlaying(s.name)).Select(s => "[" + s.name + "]"));
-            Console.WriteLine("  " + g.name + " " + g.transform.position + " " + clips);
+            Renderer r = g.GetComponent<Renderer>();
+            Console.WriteLine("  " + g.name + " " + g.transform.position + (r != null && !r.enabled ? " hidden" : "") + " " + clips);
         }
     }
 }
