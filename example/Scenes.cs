@@ -101,7 +101,7 @@ public static class Scenes
     }
 
     // A soldier starts 100 away on the line and runs to its point 20 away.
-    static GameObject Soldier<T>(Transform level, Vector3 p, Vector3 f) where T : MonoBehaviour, new()
+    public static GameObject Soldier<T>(Transform level, Vector3 p, Vector3 f) where T : MonoBehaviour, new()
     {
         GameObject s = Enemy("Soldier", p + f * 100, f);
         s.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);

@@ -10,9 +10,9 @@ public class EnemyAI2 : MonoBehaviour {
 
 	public static bool isEnemyHitPlayer = false;
 	/// <summary>
-	/// Shared by every EnemyAI2 only. EnemyAI and EnemyAI3 keep their own flags.
+	/// Each enemy's own flag, set while its firing repeat runs.
 	/// </summary>
-	public static bool isAttackAnimationStart = false;
+	public bool isAttackAnimationStart = false;
 	public static float currentHealth = 0;
 	public static bool startEnemyPlayerAttack = false;
 
@@ -51,8 +51,6 @@ public class EnemyAI2 : MonoBehaviour {
 		// Keeps the configured speed so Update can restore it after localSpeed is zeroed in attack
 		// range.
 		tempspeed = localSpeed;
-		// Static fields keep their values across scene loads, so this one is reset here.
-		isAttackAnimationStart = false;
 		model.GetComponent<Animation> () [moveAnim.name].wrapMode = WrapMode.Loop;
 		model.GetComponent<Animation> () [attackAnim.name].wrapMode = WrapMode.Once;
 		model.GetComponent<Animation> () [idleAnim.name].wrapMode = WrapMode.Once;
@@ -97,10 +95,11 @@ public class EnemyAI2 : MonoBehaviour {
 		if (Vector3.Distance (model.position, player.position) <= attackDist) {
 			localSpeed = 0;
 			Attack ();
-			// FreezeAll is never cleared in this class, so once frozen the enemy no longer moves.
+			// Frozen in attack range; the else branch frees it once the player is out of range.
 			GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezeAll;
 		} else {
 			localSpeed = tempspeed;
+			GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
 		}
 	}
 
@@ -130,8 +129,8 @@ public class EnemyAI2 : MonoBehaviour {
 			if (!model.GetComponent<Animation> ().IsPlaying ("Death")) {
 				model.GetComponent<Animation> ().Play (attackAnim.name, PlayMode.StopAll);
 			if (model.GetComponent<Animation> ().IsPlaying (attackAnim.name) && !isAttackAnimationStart) {
-					// Anim runs every 0.5 s from now on. Nothing here cancels it, and Anim checks
-					// the clip itself.
+					// Anim runs every 0.5 s until the else branch below cancels it, and Anim
+					// checks the clip itself.
 					InvokeRepeating ("Anim", 0f, 0.5f);
 					isAttackAnimationStart = true;
 				}
@@ -140,6 +139,7 @@ public class EnemyAI2 : MonoBehaviour {
 			if (!model.GetComponent<Animation> ().IsPlaying ("Death")) {
 				model.GetComponent<Animation> ().Play (idleAnim.name, PlayMode.StopAll);
 				isAttackAnimationStart = false;
+				CancelInvoke ("Anim");
 			}
 		}
 

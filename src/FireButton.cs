@@ -19,6 +19,7 @@ public class FireButton : MonoBehaviour
 	public Texture bulletTexture;
 	public Texture reloadBtn;
 	bool isReloading=false;
+	bool roundSpent;
 	 GunHanddle gunhandle;
 	public static bool checkhit1=true;
 	 public static bool checkhitmul=true;
@@ -157,8 +158,10 @@ public GameObject attack_Sound;
 }
 	void checkhit(){
 		print("hitting enemy");
-		if (ammo>0) 
+		// A tap spends its round in Shoot before this runs, so the last round still fires.
+		if (ammo>0 || roundSpent) 
 		{
+			roundSpent = false;
 			ray1.origin = cube.transform.position;
 			ray1.direction = cube.transform.forward;
 			player.GetComponent<Animation>()["M16_fire"].layer = 11;
@@ -284,13 +287,14 @@ public GameObject attack_Sound;
 
 
 	/// <summary>
-	/// Only spends a round, never below zero and not during reload; the hit itself is handled in
-	/// checkhit.
+	/// Only spends a round, never below zero and not during reload, and notes whether it did; the
+	/// hit itself is handled in checkhit.
 	/// </summary>
 	void Shoot(){
 
 			if(!player.GetComponent<Animation>().IsPlaying("M16_reload"))
 			{
+				roundSpent = ammo > 0;
 				if(ammo >0)
 					ammo = ammo - 1;
 					}

@@ -27,12 +27,13 @@ public class Mainmeu : MonoBehaviour
 	bool help ;
 	public Texture helptex ;
 
-	Rect rectTryMe = new Rect(0,Screen.height-Screen.height * 0.256f,Screen.height * 0.256f,Screen.height * 0.256f);
+	Rect rectTryMe;
 
 	public static bool playBtnAdShow = true;
 	// Use this for initialization
 	void Start ()
 	{
+		rectTryMe = new Rect(0,Screen.height-Screen.height * 0.256f,Screen.height * 0.256f,Screen.height * 0.256f);
 
 		AdsManager.SharedObject().ShowBanner ();
 		AdsManager.SharedObject().ShowAdmobInterstitial ();				
@@ -231,6 +232,7 @@ public class Mainmeu : MonoBehaviour
 					if (GUI.Button(new Rect(Screen.width * 0.58f,Screen.height * 0.6f,Screen.height * 0.22f,Screen.height * 0.1f),"",skin.customStyles[16]))
 					{
 						AudioListener.pause = false;
+						AudioListener.volume = 1;
 
 						PlayerPrefs.SetString("MusicOn","True");
 						PlayerPrefs.Save();

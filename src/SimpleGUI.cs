@@ -336,16 +336,16 @@ public class SimpleGUI : MonoBehaviour {
             //when not pause and not gameover and not level clear
             if (GUI.Button(new Rect(Screen.width * 0.01f, Screen.height * 0.1f, Screen.width * 0.07f, //pause button
                     Screen.height * 0.09f), string.Empty, skin.customStyles[2])) {
+                AdsManager.SharedObject().ShowHeyzapInterstitial();
                 IsPause = true;
                 AudioListener.volume = 0;
             }
         }
 
-        // OnGUI runs several times per frame, so the timescale and the ad request repeat on every
-        // call while paused.
+        // OnGUI runs several times per frame, so the timescale is set again on every call while
+        // paused; the ad is requested once, where the game pauses.
         if (IsPause) {
             Time.timeScale = 0.0f;
-            AdsManager.SharedObject().ShowHeyzapInterstitial();
 
             GUI.DrawTexture(new Rect(Screen.width * 0.0f, Screen.height * 0.13f, Screen.width, Screen.height * 0.88f), pausedTex); //show pause menu
 
@@ -540,7 +540,8 @@ public class SimpleGUI : MonoBehaviour {
             {
                 // The next button sets the first uncleared flag, and the reload then makes Start
                 // activate the following level. The else-if chain makes sure only one flag
-                // advances per click.
+                // advances per click. With all four set, level 1 was played again, so Next goes on
+                // to level 2.
                 if (level1clear == false && level2clear == false && level3clear == false && level4clear == false) {
                     level1clear = true;
                     level2clear = false;
@@ -567,6 +568,13 @@ public class SimpleGUI : MonoBehaviour {
                     level1clear = true;
                     level2clear = true;
                     level4clear = true;
+                }
+
+                else if (level1clear == true && level2clear == true && level3clear == true && level4clear == true) {
+                    level1clear = true;
+                    level2clear = false;
+                    level3clear = false;
+                    level4clear = false;
                 }
 
 

@@ -19,7 +19,8 @@ public class SpalshScreen : MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        if (Input.GetKey(KeyCode.Mouse0)) {
+        if (Input.GetKey(KeyCode.Mouse0) && IsInvoking("loadMenuLevel")) {
+            CancelInvoke("loadMenuLevel");
             loadMenuLevel();
         }
         if (Input.GetKey(KeyCode.Escape)) {

@@ -107,6 +107,7 @@ public class LevelTests : Play
         Assert.False(Playing("FPS_m16_01", "M16_reload"));
         Run("touch 1150 80 7");
         Assert.True(Drawn("\"0\""));
+        Assert.Equal(30, Reports("AudioSource.PlayClipAtPoint: FireSound"));
         Run("click 1150 400");
         Assert.Equal(1, Reports("AudioSource.PlayOneShot: ReloadSound"));
         Assert.True(Playing("FPS_m16_01", "M16_reload"));
@@ -155,6 +156,34 @@ public class LevelTests : Play
         Run("wait 0.5");
         Assert.Equal(fires, Playing("Soldier", "Shoot"));
         Assert.Equal(!fires, Playing("Soldier", "Idle"));
+    }
+
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void SoldierClass_TwoFireOnTheirOwn_BackInTheBandAtOneRate_RunAfterAPointThatMoves(int cleared)
+    {
+        SimpleGUI.level1clear = cleared > 0;
+        SimpleGUI.level2clear = cleared > 1;
+        Level();
+        Transform player = Find("Player1").transform, level = Find("level" + (cleared + 1)).transform;
+        Vector3 p = player.position, f = player.forward, side = player.rotation * new Vector3(2, 0, 0);
+        GameObject second = cleared == 1 ? Scenes.Soldier<EnemyAI2>(level, p + side, f) : cleared == 2 ? Scenes.Soldier<EnemyAI3>(level, p + side, f) : Scenes.Soldier<EnemyAI>(level, p + side, f);
+        second.SetActive(true);
+        Find("Soldier").transform.position = p + f * 23;
+        second.transform.position = p + side + f * 23;
+        foreach (float away in new[] { 0f, 12f, 0f })
+        {
+            player.position = p + f * away;
+            Run("wait 1");
+            float health = Health;
+            Run("wait 1");
+            Assert.Equal(away == 0 ? health - 6f : health, Health);
+        }
+        Find("SoldierPoint").transform.position += f * 20;
+        Run("wait 2");
+        Assert.True(Vector3.Distance(Find("Soldier").transform.position, Find("SoldierPoint").transform.position) <= 5);
     }
 
     [Fact]
@@ -231,10 +260,10 @@ public class LevelTests : Play
         Assert.True(Drawn("pausedTex"));
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(0f, AudioListener.volume);
-        Assert.True(Reports("AdsManager.ShowHeyzapInterstitial") > 0);
         Vector3 alien = Find("Alien").transform.position;
         Run("wait 1");
         Assert.Equal(alien, Find("Alien").transform.position);
+        Assert.Equal(1, Reports("AdsManager.ShowHeyzapInterstitial"));
         Run(Next);
         Assert.Equal(1f, Time.timeScale);
         Assert.False(SimpleGUI.IsPause);
@@ -288,13 +317,13 @@ public class LevelTests : Play
         Run(Restart, "wait 0");
         Assert.NotNull(Find("level1"));
         Assert.False(SimpleGUI.isLevelClear);
-        for (int level = 2; level <= 5; level++)
+        for (int level = 2; level <= 6; level++)
         {
             ClearLevel();
             Run(Next, "wait 0");
-            Assert.NotNull(Find("level" + (level == 5 ? 1 : level)));
+            Assert.NotNull(Find("level" + ((level - 1) % 4 + 1)));
+            Assert.Equal(level == 5, SimpleGUI.level4clear);
         }
-        Assert.True(SimpleGUI.level4clear);
         ClearLevel();
         Run(Menu, "wait 0");
         Assert.Equal(1, Application.loadedLevel);

@@ -65,6 +65,11 @@ public class MenuTests : Play
         Run("click 150 500", "key Escape");
         Assert.True(Drawn("Logo"));
         Assert.False(Mainmeu.isQuit);
+
+        PlayerPrefs.SetString("MusicOn", "False");
+        Load(1);
+        Run("click 150 500", "click 800 470");
+        Assert.Equal(1f, AudioListener.volume);
     }
 
     [Fact]
