@@ -7,8 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    // The bool test of an object ("if (skin)") comes from the project's own Nullable.
-    public class Object : Nullable
+    public class Object
     {
         string objectName;
         public virtual string name { get { return objectName; } set { objectName = value; } }
@@ -32,6 +31,12 @@ namespace UnityEngine
         }
 
         public override string ToString() { return name; }
+
+        // The bool test of an object ("if (skin)").
+        public static implicit operator bool(Object o)
+        {
+            return o != null;
+        }
     }
 
     public class Component : Object

@@ -1,9 +1,0 @@
-using System;
-
-public class Nullable
-{
-    public static implicit operator bool(Nullable o)
-    {
-        return o != null;
-    }
-}
