@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Chases the player, freezes inside attackDist and fires on a 0.5 s repeat while the attack clip
-/// plays. Each ranged hit takes 1.5 from SimpleGUI.MAX_HEALTH.
+/// plays. Each ranged hit takes 1.5 from SimpleGUI.playerHealth.
 /// </summary>
 public class EnemyAI : MonoBehaviour {
 	//Static
@@ -169,7 +169,7 @@ public class EnemyAI : MonoBehaviour {
 			if (Physics.Raycast(transform.position + new Vector3(0.0f, 0.0f, 0.0f), direction, out hit,1000)){
 
 				if(hit.collider.tag=="Player"){
-					SimpleGUI.MAX_HEALTH -= 1.5f;
+					SimpleGUI.playerHealth -= 1.5f;
 
 					Vector3 pos = hit.point - transform.position;
 					Vector3 reflect = Vector3.Reflect(pos, hit.normal);

@@ -166,7 +166,7 @@ public class EnemyAI2 : MonoBehaviour {
 			if (Physics.Raycast(transform.position + new Vector3(0.0f, 0.0f, 0.0f), direction, out hit,1000)){
 
 				if(hit.collider.tag=="Player"){
-					SimpleGUI.MAX_HEALTH -= 1.5f;
+					SimpleGUI.playerHealth -= 1.5f;
 
 					Vector3 pos = hit.point - transform.position;
 					Vector3 reflect = Vector3.Reflect(pos, hit.normal);

@@ -167,7 +167,7 @@ public class EnemyAI3 : MonoBehaviour {
 
 				if(hit.collider.tag=="Player"){
 					print ("hit");
-					SimpleGUI.MAX_HEALTH -= 1.5f;
+					SimpleGUI.playerHealth -= 1.5f;
 
 					Vector3 pos = hit.point - transform.position;
 					Vector3 reflect = Vector3.Reflect(pos, hit.normal);

@@ -58,10 +58,10 @@ public class SimpleGUI : MonoBehaviour {
     public static bool gamecomplete;
 
     /// <summary>
-    /// MAX_HEALTH is the player's live health, lowered by healthBar.OnTriggerEnter. Game over
+    /// The player's live health, lowered by healthBar.OnTriggerEnter. Game over
     /// triggers only once it drops below zero, so a value of exactly 0 does not end the game.
     /// </summary>
-    public static float MAX_HEALTH = 500;
+    public static float playerHealth = 500;
     public static float currentHealth = 102;
     int INITIAL_HEALTH = 500;
 
@@ -121,7 +121,7 @@ public class SimpleGUI : MonoBehaviour {
         IsPause = false;
         isGameOver = false;
         isLevelClear = false;
-        MAX_HEALTH = INITIAL_HEALTH;
+        playerHealth = INITIAL_HEALTH;
 
 
         // Timescale is restored here because a menu may have left it at 0 before the reload.
@@ -237,7 +237,7 @@ public class SimpleGUI : MonoBehaviour {
         else
             isLevelClear = false;
 
-        if (MAX_HEALTH < 0) //if health is low
+        if (playerHealth < 0) //if health is low
         {
             isGameOver = true; //show game over
         }
@@ -265,16 +265,16 @@ public class SimpleGUI : MonoBehaviour {
         // Bar width = health / 500 × frame width / 1.23. For example, health 250 with a 358 px
         // frame gives about 145 px. The 500 divisor is fixed, so changing INITIAL_HEALTH does not
         // rescale the bar.
-        if (MAX_HEALTH == INITIAL_HEALTH)
-            newBarWidth = (MAX_HEALTH) / (500) * btnHealthWidth / 1.23f;
+        if (playerHealth == INITIAL_HEALTH)
+            newBarWidth = (playerHealth) / (500) * btnHealthWidth / 1.23f;
         else {
-            currentHealth = MAX_HEALTH;
+            currentHealth = playerHealth;
             newBarWidth = (currentHealth) / 500 * btnHealthWidth / 1.23f; //Use the px width for this bar
         }
 
         if (!IsPause && !isGameOver && !isLevelClear) {
 
-            if (MAX_HEALTH > 0) //if player is alive
+            if (playerHealth > 0) //if player is alive
             {
                 //draw healthbar with newBarWidth
                 GUI.DrawTexture(new Rect(Screen.width * 0.037f, Screen.height * 0.07f, newBarWidth, //newbarwidth

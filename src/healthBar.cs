@@ -11,7 +11,7 @@ public class healthBar : MonoBehaviour {
     public Texture clockFG;
     private float clockFGMaxWidth;
 
-    public static float MAX_HEALTH = 500;
+    public static float playerHealth = 500;
     float currentHealth;
     int INITIAL_HEALTH = 500;
 
@@ -31,7 +31,7 @@ public class healthBar : MonoBehaviour {
     void Start() {
         clockFGMaxWidth = clockFG.width;
         // The static health resets here because static values outlive scene reloads.
-        SimpleGUI.MAX_HEALTH = 500;
+        SimpleGUI.playerHealth = 500;
         currentHealth = 102;
         btnHealthWidth = (int)(Screen.height * 0.332f);
 
@@ -48,13 +48,13 @@ public class healthBar : MonoBehaviour {
     }
     void OnGUI() {
         if (!SimpleGUI.IsPause && !SimpleGUI.isGameOver && !SimpleGUI.isLevelClear) {
-            if (SimpleGUI.MAX_HEALTH == INITIAL_HEALTH)
-                newBarWidth = (SimpleGUI.MAX_HEALTH) / (500) * btnHealthWidth / 1.23f;
+            if (SimpleGUI.playerHealth == INITIAL_HEALTH)
+                newBarWidth = (SimpleGUI.playerHealth) / (500) * btnHealthWidth / 1.23f;
             else {
-                currentHealth = SimpleGUI.MAX_HEALTH;
+                currentHealth = SimpleGUI.playerHealth;
                 newBarWidth = (currentHealth) / 500 * btnHealthWidth / 1.23f; //Use the px width for this bar
             }
-            if (SimpleGUI.MAX_HEALTH > 0) //if player is alive
+            if (SimpleGUI.playerHealth > 0) //if player is alive
             {
                 //draw healthbar with newBarWidth
                 GUI.DrawTexture(new Rect(Screen.width * 0.037f, Screen.height * 0.07f, newBarWidth, //newbarwidth
@@ -70,18 +70,18 @@ public class healthBar : MonoBehaviour {
         if (other.GetComponent<Collider>().tag == "Player") {
             // Each contact tagged Player, hand or hit_head costs 10 health, and a fireball costs
             // 30. A collider carrying one of these tags counts once for each entry.
-            SimpleGUI.MAX_HEALTH = SimpleGUI.MAX_HEALTH - 10;
+            SimpleGUI.playerHealth = SimpleGUI.playerHealth - 10;
         }
         if (other.gameObject.tag == "hand") {
-            SimpleGUI.MAX_HEALTH = SimpleGUI.MAX_HEALTH - 10;
+            SimpleGUI.playerHealth = SimpleGUI.playerHealth - 10;
         }
 
         if (other.gameObject.tag == "hit_head") {
-            SimpleGUI.MAX_HEALTH = SimpleGUI.MAX_HEALTH - 10;
+            SimpleGUI.playerHealth = SimpleGUI.playerHealth - 10;
         }
 
         if (other.gameObject.tag == "Fireball") {
-            SimpleGUI.MAX_HEALTH = SimpleGUI.MAX_HEALTH - 30;
+            SimpleGUI.playerHealth = SimpleGUI.playerHealth - 30;
             if (Application.loadedLevelName == "Level01") {
                 // In Level01 the hit sound is played 0.4 s late, while the other levels play it at
                 // once.

@@ -3,7 +3,7 @@ using Xunit;
 
 public class LevelTests : Play
 {
-    static float Health { get { return SimpleGUI.MAX_HEALTH; } }
+    static float Health { get { return SimpleGUI.playerHealth; } }
 
     [Fact]
     public void LevelStart_FirstRunPlaysIntro_LaterRunsStartAtOnce()
@@ -284,7 +284,7 @@ public class LevelTests : Play
     {
         Level();
         Run("wait 10.5", Fire, "wait 1");
-        SimpleGUI.MAX_HEALTH = 1;
+        SimpleGUI.playerHealth = 1;
         Run("wait 1");
         Assert.True(SimpleGUI.isGameOver);
         Assert.True(Drawn("MFTex"));
@@ -299,7 +299,7 @@ public class LevelTests : Play
         Run("wait 10.5", Fire, "wait 2");
         Assert.True(Health < 490);
 
-        SimpleGUI.MAX_HEALTH = -1;
+        SimpleGUI.playerHealth = -1;
         Run("wait 0", Menu, "wait 0");
         Assert.Equal(1, Application.loadedLevel);
     }
