@@ -262,14 +262,13 @@ public class SimpleGUI : MonoBehaviour {
     }
 
     void OnGUI() {
-        // Bar width = health / 500 × frame width / 1.23. For example, health 250 with a 358 px
-        // frame gives about 145 px. The 500 divisor is fixed, so changing INITIAL_HEALTH does not
-        // rescale the bar.
+        // Bar width = health / INITIAL_HEALTH × frame width / 1.23. For example, health 250 with a
+        // 358 px frame gives about 145 px.
         if (playerHealth == INITIAL_HEALTH)
-            newBarWidth = (playerHealth) / (500) * btnHealthWidth / 1.23f;
+            newBarWidth = playerHealth / INITIAL_HEALTH * btnHealthWidth / 1.23f;
         else {
             currentHealth = playerHealth;
-            newBarWidth = (currentHealth) / 500 * btnHealthWidth / 1.23f; //Use the px width for this bar
+            newBarWidth = currentHealth / INITIAL_HEALTH * btnHealthWidth / 1.23f; //Use the px width for this bar
         }
 
         if (!IsPause && !isGameOver && !isLevelClear) {

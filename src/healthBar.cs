@@ -31,7 +31,7 @@ public class healthBar : MonoBehaviour {
     void Start() {
         clockFGMaxWidth = clockFG.width;
         // The static health resets here because static values outlive scene reloads.
-        SimpleGUI.playerHealth = 500;
+        SimpleGUI.playerHealth = INITIAL_HEALTH;
         currentHealth = 102;
         btnHealthWidth = (int)(Screen.height * 0.332f);
 
@@ -49,10 +49,10 @@ public class healthBar : MonoBehaviour {
     void OnGUI() {
         if (!SimpleGUI.IsPause && !SimpleGUI.isGameOver && !SimpleGUI.isLevelClear) {
             if (SimpleGUI.playerHealth == INITIAL_HEALTH)
-                newBarWidth = (SimpleGUI.playerHealth) / (500) * btnHealthWidth / 1.23f;
+                newBarWidth = SimpleGUI.playerHealth / INITIAL_HEALTH * btnHealthWidth / 1.23f;
             else {
                 currentHealth = SimpleGUI.playerHealth;
-                newBarWidth = (currentHealth) / 500 * btnHealthWidth / 1.23f; //Use the px width for this bar
+                newBarWidth = currentHealth / INITIAL_HEALTH * btnHealthWidth / 1.23f; //Use the px width for this bar
             }
             if (SimpleGUI.playerHealth > 0) //if player is alive
             {
