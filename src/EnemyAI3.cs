@@ -78,7 +78,7 @@ public class EnemyAI3 : MonoBehaviour {
 				fwd = model.TransformDirection (0.0f, 0.0f, localSpeed);
 				// Step is localSpeed per second along the facing: 9 units/s at 60 fps moves 0.15
 				// per frame.
-				GetComponent<Rigidbody> ().MovePosition ((new Vector3 (GetComponent<Rigidbody> ().position.x, GetComponent<Rigidbody> ().position.y, GetComponent<Rigidbody> ().position.z)) + (fwd * Time.deltaTime));
+				GetComponent<Rigidbody> ().MovePosition (GetComponent<Rigidbody> ().position + (fwd * Time.deltaTime));
 				if (!model.GetComponent<Animation> ().IsPlaying ("Death")) {
 					model.GetComponent<Animation> ().Play (moveAnim.name);
 				}
@@ -163,7 +163,7 @@ public class EnemyAI3 : MonoBehaviour {
 
 
 			// The ray reaches 2000 units, so beyond that a shot flashes but deals no damage.
-			if (Physics.Raycast(transform.position + new Vector3(0.0f, 0.0f, 0.0f), direction, out hit,2000)){
+			if (Physics.Raycast(transform.position, direction, out hit,2000)){
 
 				if(hit.collider.tag=="Player"){
 					print ("hit");

@@ -181,8 +181,7 @@ public GameObject attack_Sound;
 				}
 				if (Physics.Raycast(ray1, out hit,300)) 
 				{	
-					Vector3 temp=cube.transform.position;
-					Debug.DrawLine(temp, hit.point, Color.blue);
+					Debug.DrawLine(cube.transform.position, hit.point, Color.blue);
 					#region BooString
 
 					if(hit.transform.gameObject.tag == "Enemy")

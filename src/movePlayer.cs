@@ -32,7 +32,7 @@ public class movePlayer : MonoBehaviour {
             model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
 
             var moveDirection = model.TransformDirection(0, 0, localSpeed);
-            GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z) + moveDirection * Time.deltaTime);
+            GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + moveDirection * Time.deltaTime);
 
             // If we are close enough, attack!
             if (Vector3.Distance(model.position, player.position) <= attackDist) {
