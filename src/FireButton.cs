@@ -26,7 +26,7 @@ public class FireButton : MonoBehaviour
 	 private GameObject bloodEffect;
 	 private GameObject muzzleEffect;
 	private RaycastHit hit;
-	private Ray ray1;
+	private Ray ray;
 	private GameObject concreteEffect;
 	public GameObject prefabConcrete;
 	public GameObject BulletHitGround;
@@ -88,9 +88,9 @@ public GameObject attack_Sound;
 		// Touch-down fires at once and drops any queued shot; a held touch in the button queues
 		// one shot 0.2 s out whenever none is pending, giving repeat fire until the touch ends.
 		for (int fingerIndex = 0; fingerIndex < Input.touchCount; fingerIndex++) {
-			Touch touch2 = Input.GetTouch (fingerIndex);
+			Touch touch = Input.GetTouch (fingerIndex);
 			// rect is assigned in OnGUI, so it stays zero-sized until OnGUI has run once.
-			if (rect.Contains (touch2.position)) {
+			if (rect.Contains (touch.position)) {
 				if (Input.GetTouch(fingerIndex).phase == TouchPhase.Began) {
 					Shoot();
 					checkhitmul=false;
@@ -103,7 +103,7 @@ public GameObject attack_Sound;
 					Invoke ("Shoot",0.2f);
 				
 			}
-			if(touch2.phase == TouchPhase.Ended)
+			if(touch.phase == TouchPhase.Ended)
 			{
 				CancelInvoke("Shoot");
 			}
@@ -162,8 +162,8 @@ public GameObject attack_Sound;
 		if (ammo>0 || roundSpent) 
 		{
 			roundSpent = false;
-			ray1.origin = cube.transform.position;
-			ray1.direction = cube.transform.forward;
+			ray.origin = cube.transform.position;
+			ray.direction = cube.transform.forward;
 			player.GetComponent<Animation>()["M16_fire"].layer = 11;
 			if(!player.GetComponent<Animation>().IsPlaying("M16_reload"))
 			{
@@ -177,12 +177,12 @@ public GameObject attack_Sound;
 				// With FPSCamera enabled, the ray from the cube is replaced by one through the
 				// centre of the main camera's view.
 				if (GameObject.Find("FPSCamera").GetComponent<Camera>().enabled==true) {
-					ray1 = Camera.main.ViewportPointToRay (new Vector3 (0.5f, 0.5f, 0));
+					ray = Camera.main.ViewportPointToRay (new Vector3 (0.5f, 0.5f, 0));
 				}
-				if (Physics.Raycast(ray1, out hit,300)) 
+				if (Physics.Raycast(ray, out hit,300)) 
 				{	
 					Debug.DrawLine(cube.transform.position, hit.point, Color.blue);
-					#region BooString
+					#region Enemy hit
 
 					if(hit.transform.gameObject.tag == "Enemy")
 					{
@@ -198,7 +198,7 @@ public GameObject attack_Sound;
 					}
 					#endregion
 
-					#region BooSpider
+					#region Alien_Generic3 hit
 					 if(hit.transform.gameObject.name == "Alien_Generic3")
 					{
 						hit.transform.root.GetComponent<Animation>().Stop("Run");
